@@ -73,8 +73,29 @@ namespace cegesauto
 
             Console.WriteLine("5. feladat:");
             List<string> autok = Adatok.Select(x => x.rendszam).Distinct().ToList();
+            for (int i = 0; i < autok.Count; i++)
+            {
+                int elsoKm = Adatok.First(x => x.rendszam == autok[i]).km;
+                int utolsoKm = Adatok.Last(x => x.rendszam == autok[i]).km;
+                Console.WriteLine($"{autok[i]} {utolsoKm - elsoKm} km");
+            }
 
             Console.WriteLine("6. feladat");
+            int leghosszabb = 0;
+            string szemely = "";
+            for (int i = 0; i < Adatok.Count; i++)
+            {
+                if (Adatok[i].kibe == "1")
+                {
+                    int ut = Adatok[i].km - Adatok.Take(i).Last(x => x.rendszam == Adatok[i].rendszam).km;
+                    if (ut > leghosszabb)
+                    {
+                        leghosszabb = ut;
+                        szemely = Adatok[i].az;
+                    }
+                }
+            }
+            Console.WriteLine($"Leghosszabb út: {leghosszabb} km, személy: {szemely}");
 
             Console.WriteLine("7. feladat:");
             Console.WriteLine("Adjon meg egy rendszámot: ");

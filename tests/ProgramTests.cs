@@ -61,6 +61,19 @@ namespace cegesauto.Tests
         }
 
         [Fact]
+        public void Feladat5_AutonkentiTavolsag_AKintMaradtAutoUtolsoKmAllasaval()
+        {
+            Assert.Equal(new[] { "CEG300 410 km", "CEG301 480 km", "CEG302 900 km", "CEG303 220 km" },
+                Futtat(5, "2", "CEG302").sorok);
+        }
+
+        [Fact]
+        public void Feladat6_LeghosszabbUt_UgyanazonAutoKivitelevelParositva()
+        {
+            Assert.Equal(new[] { "Leghosszabb út: 900 km, személy: 503" }, Futtat(6, "2", "CEG302").sorok);
+        }
+
+        [Fact]
         public void Feladat7_AMegadottAutoMenetlevele()
         {
             string mappa = Futtat(7, "2", "CEG302").mappa;
