@@ -44,9 +44,10 @@ namespace cegesauto
             {
                 if (Adatok[i].napszam == utolsoNap && Adatok[i].kibe == "0")
                 {
-                    Console.WriteLine($"{utolsoNap}. nap rendszám: {Adatok[i].rendszam}");
+                    utolsoAuto = Adatok[i].rendszam;
                 }
             }
+            Console.WriteLine($"{utolsoNap}. nap rendszám: {utolsoAuto}");
 
             Console.WriteLine("3. feladat:");
             Console.WriteLine("Adjon meg egy napszámot: ");

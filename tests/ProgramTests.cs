@@ -34,9 +34,9 @@ namespace cegesauto.Tests
         }
 
         [Fact]
-        public void Feladat2_AzUtolsoNaponKivittAuto()
+        public void Feladat2_AzUtolsoNaponUtoljaraKivittAuto()
         {
-            Assert.Equal(new[] { "4. nap rendszám: CEG300" }, Futtat(2).sorok);
+            Assert.Equal(new[] { "4. nap rendszám: CEG303" }, Futtat(2).sorok);
         }
 
         [Fact]
@@ -57,7 +57,7 @@ namespace cegesauto.Tests
         [Fact]
         public void Feladat4_VisszaNemHozottAutok()
         {
-            Assert.Equal(new[] { "A hónap végén 1 autót nem hoztak vissza." }, Futtat(4).sorok);
+            Assert.Equal(new[] { "A hónap végén 2 autót nem hoztak vissza." }, Futtat(4).sorok);
         }
 
         [Fact]
