@@ -69,8 +69,8 @@ namespace cegesauto
 
             Console.WriteLine("4. feladat: ");
             int kimentAutok = Adatok.Count(x => x.kibe == "0");
-            int kint = Adatok.Count(x => x.kibe == "1");
-            Console.WriteLine("A hónap végén {0} autót nem hoztak vissza.", kimentAutok - kint);
+            int visszahozottAutok = Adatok.Count(x => x.kibe == "1");
+            Console.WriteLine("A hónap végén {0} autót nem hoztak vissza.", kimentAutok - visszahozottAutok);
 
             Console.WriteLine("5. feladat:");
             List<string> autok = Adatok.Select(x => x.rendszam).Distinct().ToList();
